@@ -87,7 +87,7 @@ public class UIController : MonoBehaviour {
 		}
 
 		ourVehicle = GameObject.FindGameObjectWithTag ("Vehicle");
-		PelderixAdSdk.MelrovikAds.destroyBanners ();
+		GssAdSdk.MelrovikAds.destroyBanners ();
 	}
 
 	void Update () 
