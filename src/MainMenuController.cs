@@ -25,11 +25,10 @@ public class MainMenuController : MonoBehaviour {
         // here.
         Time.timeScale = 1f;
         vehicleIndex = 0;
-        // A missing key reads as 0, which leaves every button locked. A value above
-        // LevelsButton.Length throws in the loop.
+        // A missing key reads as 0, which leaves every button locked.
         MaxLevelsUnlocked = PlayerPrefs.GetInt("LevelsUnlocked");
         Debug.Log(MaxLevelsUnlocked);
-        for (int i = 0; i < MaxLevelsUnlocked; i++)
+        for (int i = 0; i < MaxLevelsUnlocked && i < LevelsButton.Length; i++)
         {
             LevelsButton[i].GetComponent<Button>().interactable = true;
         }

@@ -10,8 +10,8 @@ public class ThiefRun : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        // Moves runSpeed times fixedDeltaTime on each frame, so distance grows with frame rate.
-        transform.Translate(0, 0, runSpeed * Time.fixedDeltaTime);
+        // Moves runSpeed units per second of scaled time.
+        transform.Translate(0, 0, runSpeed * Time.deltaTime);
 
     }
 }
