@@ -38,8 +38,8 @@ namespace UnityEngine
 			foreach (Collider c in Engine.Live<Collider>())
 			{
 				Vector3 toCentre = c.transform.position - origin;
-				float along = Vector3.Dot(toCentre, d), r2 = c.radius * c.radius, miss2 = Vector3.Dot(toCentre, toCentre) - along * along;
-				if (!c.enabled || Vector3.Dot(toCentre, toCentre) <= r2 || miss2 > r2)
+				float along = Vector3.Dot(toCentre, d), r2 = c.radius * c.radius, centre2 = Vector3.Dot(toCentre, toCentre), miss2 = centre2 - along * along;
+				if (!c.enabled || centre2 <= r2 || miss2 > r2)
 					continue;
 				float distance = along - MathF.Sqrt(r2 - miss2);
 				if (distance < 0 || distance > maxDistance)
