@@ -35,8 +35,8 @@ public class UIController : MonoBehaviour {
 	public bool isFiring;
 	public bool fireOn;	
 	/// <summary>
-	/// These are static, so they are shared by every instance and keep their values when a scene
-	/// reloads.
+	/// These are static, so they are shared by every instance. isRun keeps its value when a scene
+	/// reloads; Start puts the weapon away, as the scene starts with the gun hidden.
 	/// </summary>
 	public static bool isRun;
 	public static bool isWeapon;
@@ -62,6 +62,7 @@ public class UIController : MonoBehaviour {
 		isAccelerate = 0;
 		isBraking = false;
 		isFiring = false;
+		isWeapon = false;
 
 		// Vehicle controls stay hidden unless the player starts where it can enter the vehicle.
 		if (ourPlayer.GetComponent<CollisionCheck>().allowEnter == false)
@@ -167,8 +168,10 @@ public class UIController : MonoBehaviour {
 			GameObject.Find ("Camera_Vehicle").GetComponent<AudioListener>().enabled = false;
 		}
 		Time.timeScale = 0;
-		// This stores the index of the next scene. Clearing scene 3 stores 4.
-		PlayerPrefs.SetInt ("LevelsUnlocked", Application.loadedLevel + 1);
+		// This stores the index of the next scene, and never lowers it. Clearing scene 3 stores 4.
+		if (Application.loadedLevel + 1 > PlayerPrefs.GetInt ("LevelsUnlocked")) {
+			PlayerPrefs.SetInt ("LevelsUnlocked", Application.loadedLevel + 1);
+		}
 		GameObject.Find ("UnityAds").SendMessage ("ShowUnityVideo");
 	}
 

@@ -202,11 +202,13 @@ public class GameTests
 		Play("wait 3");
 		Assert.True(Get("LevelComplete").activeSelf);
 		Assert.Equal(2, PlayerPrefs.GetInt("LevelsUnlocked"));
+		PlayerPrefs.SetInt("LevelsUnlocked", 5);
 		Level(2);
 		Play("hold w", "wait 4.5");
 		Assert.False(Get("LevelComplete").activeSelf);
 		Play("wait 3");
 		Assert.True(Get("LevelComplete").activeSelf);
+		Assert.Equal(5, PlayerPrefs.GetInt("LevelsUnlocked"));
 	}
 
 	[Fact]
