@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine;
 using UnityEngine.UI;
 /// <summary>
 /// Exposes a UI controller slot for the Inspector; Start and Update are empty.

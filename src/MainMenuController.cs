@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine.SceneManagement;
 using System.Collections;
 using System.Collections.Generic;
