@@ -22,10 +22,10 @@ public class GameManager : MonoBehaviour {
 	// would otherwise never end.
 	Time.timeScale = 1;
 	vehicleIndex = PlayerPrefs.GetInt("VehicleNo");
-	for (int i = 0; (i < Vehicles.GetLength(0)); i = (i + 1)) {
+	for (int i = 0; i < Vehicles.Length; i++) {
 	}
 	// Only raises the stored record, which is keyed by scene build index.
-	if ((Application.loadedLevel > PlayerPrefs.GetInt("LevelsUnlocked"))) {
+	if (Application.loadedLevel > PlayerPrefs.GetInt("LevelsUnlocked")) {
 		PlayerPrefs.SetInt("LevelsUnlocked", Application.loadedLevel);
 		Debug.Log(PlayerPrefs.GetInt("LevelsUnlocked"));
 	}
@@ -56,21 +56,21 @@ public class GameManager : MonoBehaviour {
 	Time.timeScale = 0;
     }
     public void LevelTimer() {
-	int num;
-	int num2;
+	int seconds;
+	int minutes;
 		
 	if (this.Level_clockTime > 0f) {
 		this.Level_clockTime -= Time.deltaTime;
 	}
-	num = (int)this.Level_clockTime % 60;
-	num2 = (int)this.Level_clockTime / 60;
+	seconds = (int)this.Level_clockTime % 60;
+	minutes = (int)this.Level_clockTime / 60;
     }
     void Update() {
 	if (this.allowTimer) {
 		this.LevelTimer();
 		// Fails once less than one second remains.
 		if (this.Level_clockTime < 1f) {
-			base.StartCoroutine("LevelFailed");
+			StartCoroutine("LevelFailed");
 			// Cleared right after starting so LevelFailed starts only once; otherwise Update would
 			// start it again every frame.
 			this.allowTimer = false;
