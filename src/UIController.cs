@@ -102,7 +102,7 @@ public class UIController : MonoBehaviour {
 
 	public void PauseGame()
 	{
-		UnityEngine.Debug.Log("PauseGame");
+		Debug.Log("PauseGame");
 		// A second pause press is ignored. The audio listener is turned off on whichever camera is
 		// present.
 		if (Time.timeScale != 0) {
